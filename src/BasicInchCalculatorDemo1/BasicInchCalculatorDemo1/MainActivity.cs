@@ -39,9 +39,9 @@ namespace BasicInchCalculator
             lbError = FindViewById<TextView>(Resource.Id.lbError);
             lbError.Text = "Input 3/4, 25, 1'5–3/4, 2-1/8";
 
-            Button rbMemoryClear = FindViewById<Button>(Resource.Id.rbMemoryClear),
-                rbMemoryRead = FindViewById<Button>(Resource.Id.rbMemoryRead),
-                rbMemory = FindViewById<Button>(Resource.Id.rbMemory),
+            Button rbMemoryClear = FindViewById<Button>(Resource.Id.rbMC),
+                rbMemoryRead = FindViewById<Button>(Resource.Id.rbMR),
+                rbMemory = FindViewById<Button>(Resource.Id.rbM),
                 rbPlus = FindViewById<Button>(Resource.Id.rbPlus),
                 rb7 = FindViewById<Button>(Resource.Id.rb7),
                 rb8 = FindViewById<Button>(Resource.Id.rb8),
