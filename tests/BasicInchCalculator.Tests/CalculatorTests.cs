@@ -53,5 +53,60 @@ namespace BasicInchCalculator.Tests
             Assert.Equal(string.Empty, Tap("rbClear"));
             Assert.Equal(m_sHint, Error);
         }
+
+        [Fact]
+        public void ArithmeticAndMemory()
+        {
+            Assert.Equal("20", Tap("rb1 rbFoot rb5 rbInch rb3 rbF4 rbPlus rb2 rbInch rb1 rbF4 rbEqual"));
+            Assert.Equal("240", Tap("rbMultiplication rb1 rb2 rbEqual"));
+            Assert.Equal("240", Tap("rbM rbClear rbMR"));
+            Assert.Equal("7", Tap("rbMC rb7 rbMR"));
+        }
+
+        [Fact]
+        public void PendingOperationIsWorkedOutAndAnOperatorAfterAnotherReplacesIt()
+        {
+            Assert.Equal("5", Tap("rb2 rbPlus rb3 rbPlus"));
+            Assert.Equal("10", Tap("rbMinus rbMultiplication rb2 rbEqual"));
+            Assert.Equal("10", Tap("rbDelete rbEqual"));
+            Assert.Equal("3", Tap("rbDivision rb0 rbEqual rbClear rb1 rb2 rbDivision rb4 rbEqual"));
+        }
+
+        [Theory]
+        [InlineData("rb1 rbFoot rb2 rbFoot rb3", "1'2'3")]
+        [InlineData("rb3 rbF4 rbF8", "3/4/8")]
+        [InlineData("rb5 rbInch rb3", "5–3")]
+        [InlineData("rb1 rbFoot rbInch", "1'–")]
+        [InlineData("rbClear", "")]
+        public void RefusedInputShowsTheErrorAndChangesNothing(string sKeys, string sDisplay)
+        {
+            Assert.Equal(sDisplay, Tap(sKeys + " rbPlus"));
+            Assert.NotEqual(string.Empty, Error);
+            Assert.Equal(sDisplay, Tap("rbM"));
+            Assert.NotEqual(string.Empty, Error);
+            Assert.Equal(sDisplay, Tap("rbMR"));
+        }
+
+        [Fact]
+        public void DivisionByZeroShowsTheError()
+        {
+            Assert.Equal("0", Tap("rb5 rbDivision rb0 rbEqual"));
+            Assert.NotEqual(string.Empty, Error);
+        }
+
+        [Fact]
+        public void NegativeResultIsReadAgain()
+        {
+            Assert.Equal("-3", Tap("rb2 rbMinus rb5 rbEqual"));
+            Assert.Equal("0", Tap("rbPlus rb3 rbEqual"));
+        }
+
+        [Fact]
+        public void ResultKeepsItsWholeInchesAndItsFractionIsScrambled()
+        {
+            string m_sResult = Tap("rb1 rbInch rb1 rbF2 rbPlus rb1 rbEqual");
+            Assert.StartsWith("2–", m_sResult);
+            Assert.NotEqual("2–1/2", m_sResult);
+        }
     }
 }

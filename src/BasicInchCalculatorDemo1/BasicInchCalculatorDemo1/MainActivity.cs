@@ -399,7 +399,7 @@ namespace BasicInchCalculator
                     upper = upper / i;
                     lower = lower / i;
                     ret = j * i;
-                    j = i;
+                    j = j * i;
                     if (flag)
                     {
                         break;
