@@ -108,5 +108,55 @@ namespace BasicInchCalculator.Tests
             Assert.StartsWith("2–", m_sResult);
             Assert.NotEqual("2–1/2", m_sResult);
         }
+
+        [Fact]
+        public void AproxRoundsDownAndShowsWhatWasCutOff()
+        {
+            Assert.Equal("5–3/4\u2004¹ˉ₁₆", Tap("rb5 rbInch rb1 rb3 rbF16 rbAprox"));
+            Assert.Equal("5–1/2\u2004¹ˉ₄", Tap("rbAprox"));
+            Assert.Equal("5\u2004¹ˉ₂", Tap("rbAprox"));
+        }
+
+        [Fact]
+        public void AproxKeepsAWholeValueAndAnOperatorReadsItsResult()
+        {
+            Assert.Equal("7", Tap("rb7 rbAprox"));
+            Assert.Equal("6", Tap("rbClear rb5 rbInch rb1 rb3 rbF16 rbAprox rbAprox rbPlus rb1 rbF2 rbEqual"));
+        }
+
+        [Fact]
+        public void PowersAndRoot()
+        {
+            Assert.Equal("12", Tap("rb3 rbInch rb1 rbF2 rbPwr2"));
+            Assert.Equal("4", Tap("rbClear rb2 rbPwr2"));
+            Assert.Equal("4", Tap("rbClear rb1 rb6 rbRoot"));
+            Assert.Equal("8", Tap("rbClear rb2 rbPwr3"));
+            Assert.Contains("/", Tap("rbClear rb1 rbF2 rbPwr2"));
+            Assert.Equal(string.Empty, Error);
+        }
+
+        [Fact]
+        public void RootOfANegativeValueShowsTheError()
+        {
+            Assert.Equal("-3", Tap("rb2 rbMinus rb5 rbEqual rbRoot"));
+            Assert.NotEqual(string.Empty, Error);
+        }
+
+        [Fact]
+        public void DecThenFrac()
+        {
+            Assert.Equal("5.75", Tap("rb5 rbInch rb3 rbF4 rbDec"));
+            string m_sFrac = Tap("rbFrac");
+            Assert.StartsWith("5–", m_sFrac);
+            Assert.Equal(m_sFrac, Tap("rbFrac"));
+        }
+
+        [Fact]
+        public void ConversionShowsItsUnitAndAnOperatorReadsTheInches()
+        {
+            Assert.Equal("2.54 m", Tap("rb1 rb0 rb0 rbMeter"));
+            Assert.Equal("2 sq ft", Tap("rbClear rb2 rb8 rb8 rbSquare"));
+            Assert.Equal("289", Tap("rbPlus rb1 rbEqual"));
+        }
     }
 }

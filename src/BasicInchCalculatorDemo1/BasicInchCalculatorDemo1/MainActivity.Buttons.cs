@@ -91,6 +91,69 @@ namespace BasicInchCalculator
                 case "rbMC":
                     m_Mem = string.Empty;
                     break;
+                case "rbAprox":
+                    //Rounds the fraction down to the next coarser standard one, what was cut off shown tiny behind it
+                    if (ReadDisplay(out m_iValue) && m_iValue % 256 != 0)
+                    {
+                        long m_iRest = Math.Abs(m_iValue) % 256;
+                        long[] m_aFrac = Reducer(m_iRest, 256, false);
+                        m_aFrac = FindClosest(m_aFrac[0], 256 / Math.Abs(m_aFrac[1]), true);
+                        long m_iNew = m_aFrac[1] == 0 ? 0 : 256 * m_aFrac[0] / m_aFrac[1];
+                        string m_sCut = LowestFrac(m_iRest - m_iNew);
+                        int m_iSlash = m_sCut.IndexOf('/');
+                        tbDisplay.Text = WriteValue(m_iValue < 0, Math.Abs(m_iValue) / 256, m_iNew == 0 ? string.Empty : LowestFrac(m_iNew)) + '\u2004'
+                            + string.Concat(m_sCut.Substring(0, m_iSlash).Select(c => "⁰¹²³⁴⁵⁶⁷⁸⁹"[c - '0'])) + 'ˉ' + string.Concat(m_sCut.Substring(m_iSlash + 1).Select(c => (char)('₀' + c - '0')));
+                        m_bOpClearDisp = true;
+                        m_bTiny = true;
+                    }
+                    break;
+                case "rbPwr2":
+                    //The square through SquareRoot, moved by its wrench
+                    if (ReadDisplay(out m_iValue))
+                    {
+                        m_dBuffer = TransToDec(tbDisplay.Text);
+                        string[] m_aSquare = SquareRoot(tbDisplay.Text);
+                        WriteResult(TransToDec(m_aSquare[0]) + (m_aSquare[2] == "0" ? 0 : Convert.ToDouble(m_aSquare[1]) / Convert.ToDouble(m_aSquare[2])));
+                    }
+                    break;
+                case "rbPwr3":
+                    if (ReadDisplay(out m_iValue))
+                    {
+                        WriteResult(Math.Pow(TransToDec(tbDisplay.Text), 3));
+                    }
+                    break;
+                case "rbRoot":
+                    if (ReadDisplay(out m_iValue))
+                    {
+                        if (m_iValue < 0)
+                        {
+                            lbError.Text = "No root of a negative value";
+                            break;
+                        }
+                        WriteResult(Math.Sqrt(TransToDec(tbDisplay.Text)));
+                    }
+                    break;
+                case "rbDec":
+                case "rbMeter":
+                case "rbMils":
+                case "rbSquare":
+                case "rbCubic":
+                    //Conversions from inches: decimal inches, metres, mils, square feet, cubic feet; Frac writes m_dBuffer back
+                    if (ReadDisplay(out m_iValue))
+                    {
+                        int m_iConv = Array.IndexOf(new string[] { "rbDec", "rbMeter", "rbMils", "rbSquare", "rbCubic" }, m_sButton);
+                        double[] m_aFactor = new double[] { 1, 0.0254, 1000, 1 / 144d, 1 / 1728d };
+                        string[] m_aUnit = new string[] { string.Empty, " m", " mils", " sq ft", " cu ft" };
+                        m_dBuffer = TransToDec(tbDisplay.Text);
+                        tbDisplay.Text = Math.Round(m_dBuffer * m_aFactor[m_iConv], 12).ToString() + m_aUnit[m_iConv];
+                        m_bDecToFracFlag = true;
+                        m_bOpClearDisp = true;
+                        m_bTiny = false;
+                    }
+                    break;
+                case "rbFrac":
+                    DecToFrac();
+                    break;
                 case "rbDelete":
                     //Takes back the last key typed: a whole /N or one character
                     if (!m_bOpClearDisp && m_sDisp != string.Empty)
@@ -113,6 +176,7 @@ namespace BasicInchCalculator
         private bool ReadDisplay(out long iValue)
         {
             iValue = 0;
+            DecToFrac();
             try
             {
                 if (tbDisplay.Text != string.Empty && (m_bOpClearDisp || ValidateInput(tbDisplay.Text)))
@@ -151,6 +215,8 @@ namespace BasicInchCalculator
             string m_sFrac = m_dAbs == m_iWhole ? string.Empty : FindClosestStdFrac(m_dAbs - m_iWhole, 256, false)[1];
             tbDisplay.Text = WriteValue(dValue < 0, m_iWhole, m_sFrac);
             m_bOpClearDisp = true;
+            m_bDecToFracFlag = false;
+            m_bTiny = false;
         }
 
         //Inches as W–N/D, W or N/D, with - in front when negative and 0 for zero
@@ -158,6 +224,22 @@ namespace BasicInchCalculator
         {
             string m_sValue = iWhole == 0 ? sFrac : sFrac == string.Empty ? iWhole.ToString() : iWhole.ToString() + '–' + sFrac;
             return m_sValue == string.Empty ? "0" : (bNegative ? "-" : string.Empty) + m_sValue;
+        }
+
+        //A count of 1/256 inch as a fraction in lowest terms, N/D
+        private string LowestFrac(long iUpper)
+        {
+            long[] ret = Reducer(iUpper, 256, false);
+            return ret[0] + "/" + 256 / Math.Abs(ret[1]);
+        }
+
+        //Frac: while a conversion is shown, writes m_dBuffer back as a result
+        private void DecToFrac()
+        {
+            if (m_bDecToFracFlag)
+            {
+                WriteResult(m_dBuffer);
+            }
         }
     }
 }

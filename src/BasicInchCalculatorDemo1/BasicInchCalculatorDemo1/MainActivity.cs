@@ -517,6 +517,10 @@ namespace BasicInchCalculator
             {
                 sQuery = '-' + m_inches.ToString() + '–' + Math.Abs(m_lower).ToString() + '/' + m_innerInchDenom.ToString();
             }
+            else
+            {
+                sQuery = m_inches.ToString();
+            }
             //The wrench
             double m_realresult = Math.Pow(m_dBuffer, 2);
             string s2check = m_realresult.ToString("F0");
@@ -538,6 +542,7 @@ namespace BasicInchCalculator
             }
             else
             {
+                message[0] = sQuery;
                 message[1] = "0";
                 message[2] = "0";
                 return message;
