@@ -301,7 +301,7 @@ namespace BasicInchCalculator
             if (m_sDispText.Contains(Convert.ToChar('\'')))
             {
                 //portion for feet
-                TranslatedValue = 3072 * Convert.ToInt64(m_sDispText.Substring(0, m_sDispText.IndexOf(Convert.ToChar('\''))));
+                TranslatedValue = 3072 * Math.Abs(Convert.ToInt64(m_sDispText.Substring(0, m_sDispText.IndexOf(Convert.ToChar('\'')))));
                 HadFeet = true;
             }
             //finding inches
@@ -356,6 +356,11 @@ namespace BasicInchCalculator
                         TranslatedValue = -1 * TranslatedValue;
                     }
                 }
+            }
+            //the sign of the feet holds for the inches and fraction too
+            if (HadFeet && m_sDispText.StartsWith('-'))
+            {
+                TranslatedValue = -1 * TranslatedValue;
             }
             return TranslatedValue;
         }
