@@ -7,7 +7,7 @@ using System.Reflection;
 using Android.App;
 using Android.Widget;
 
-Activity activity = Launcher.Start("BasicInchCalculatorDemo1");
+Activity activity = Launcher.Start("BasicInchCalculator");
 Type ids = activity.GetType().Assembly.GetTypes().First(t => t.FullName.EndsWith("Resource+Id"));
 TextView Find(string name) => activity.FindViewById<TextView>((int)ids.GetField(name).GetValue(null));
 Button[] buttons = ids.GetFields().Select(f => Find(f.Name)).OfType<Button>().ToArray();

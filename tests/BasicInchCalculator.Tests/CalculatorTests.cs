@@ -10,7 +10,7 @@ namespace BasicInchCalculator.Tests
     public class CalculatorTests
     {
         private const string m_sHint = "Input 3/4, 25, 1'5–3/4, 2-1/8";
-        private readonly Activity m_Activity = Launcher.Start("BasicInchCalculatorDemo1");
+        private readonly Activity m_Activity = Launcher.Start("BasicInchCalculator");
 
         private TextView Find(string sId)
         {
