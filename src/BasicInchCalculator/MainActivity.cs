@@ -415,8 +415,6 @@ namespace BasicInchCalculator
         }
         private long[] FindClosest(long upper, long lower, bool flag)
         {
-            double dlower2higher = Convert.ToDouble(lower);
-            dlower2higher = (double)upper / dlower2higher;
             List<double> denominators = new List<double>();
             denominators.Add(256);
             denominators.Add(128);
@@ -432,10 +430,10 @@ namespace BasicInchCalculator
             {
                 denominators.RemoveAll(q => q >= Convert.ToDouble(lower));
             }
-            List<double[]> akswers = new List<double[]>();
+            List<double[]> answers = new List<double[]>();
             foreach (double den in denominators)
             {
-                long m_scaler = Convert.ToInt64(((double)upper * den) / ((double)lower));
+                long m_scaler = Convert.ToInt64(upper * den / lower);
                 double difference = Convert.ToDouble(upper) / Convert.ToDouble(lower) - Convert.ToDouble(m_scaler) / den;
                 //Negative differences are a sign that the rounding above went one too high
                 //Keep subtracting 1 from the nominator until the difference is not negative. A 0 difference being a successful match
@@ -444,31 +442,31 @@ namespace BasicInchCalculator
                     m_scaler--;
                     difference = Convert.ToDouble(upper) / Convert.ToDouble(lower) - Convert.ToDouble(m_scaler) / den;
                 }
-                akswers.Add(new double[3] { difference, Convert.ToDouble(m_scaler), den });
+                answers.Add(new double[3] { difference, Convert.ToDouble(m_scaler), den });
             }
-            akswers.RemoveAll(q => q[1] == 0);
-            if (akswers.Count() == 0)
+            answers.RemoveAll(q => q[1] == 0);
+            if (answers.Count() == 0)
             {
-                akswers.Add(new double[3] { 0, 0, 0 });
+                answers.Add(new double[3] { 0, 0, 0 });
             }
-            long[] m_upper = new long[2];
-            akswers.Sort((x, y) => x[0].CompareTo(y[0]));
+            long[] m_aClosest = new long[2];
+            answers.Sort((x, y) => x[0].CompareTo(y[0]));
             try
             {
-                m_upper[0] = Convert.ToInt64(akswers[0][1]);
-                m_upper[1] = Convert.ToInt64(akswers[0][2]);
+                m_aClosest[0] = Convert.ToInt64(answers[0][1]);
+                m_aClosest[1] = Convert.ToInt64(answers[0][2]);
             }
             catch
             {
-                m_upper[0] = upper;
-                m_upper[1] = lower;
+                m_aClosest[0] = upper;
+                m_aClosest[1] = lower;
             }
-            if (lower <= m_upper[1])
+            if (lower <= m_aClosest[1])
             {
-                m_upper[0] = upper;
-                m_upper[1] = lower;
+                m_aClosest[0] = upper;
+                m_aClosest[1] = lower;
             }
-            return m_upper;
+            return m_aClosest;
         }     
         private double TransToDec(string sParam)
         {
