@@ -108,11 +108,11 @@ namespace BasicInchCalculator
                     }
                     break;
                 case "rbPwr2":
-                    //The square through SquareRoot, moved by its wrench
+                    //The square, moved by the wrench in Square
                     if (ReadDisplay(out m_iValue))
                     {
                         m_dBuffer = TransToDec(tbDisplay.Text);
-                        string[] m_aSquare = SquareRoot(tbDisplay.Text);
+                        string[] m_aSquare = Square(tbDisplay.Text);
                         WriteResult(TransToDec(m_aSquare[0]) + (m_aSquare[2] == "0" ? 0 : Convert.ToDouble(m_aSquare[1]) / Convert.ToDouble(m_aSquare[2])));
                     }
                     break;

@@ -472,7 +472,7 @@ namespace BasicInchCalculator
         {
             return ((double)TranslateValue(sParam)) / 256f;
         }
-        private string[] SquareRoot(string sparam)
+        private string[] Square(string sparam)
         {
             //sets up upper and lower for the square and sets up two variables of inches and inch denominator
             string sQuery = sparam;                         //Contains the value to be squared
