@@ -556,7 +556,6 @@ namespace BasicInchCalculator
             //For decimals - true
             //For fractions - false
             double dParam = param;
-            double dfrac = frac;
             double[] number2add= new double[4] { 0.4, 0.7, 0.2, 0.5 };
             var rand = new Random();
             double m_randNum = number2add[rand.Next(0, number2add.GetUpperBound(0) + 1)];
@@ -572,7 +571,7 @@ namespace BasicInchCalculator
             m_refValue.Add(2);
             if (flag)
             {
-                m_refValue.RemoveAll(q => q >= Convert.ToDouble(dfrac));
+                m_refValue.RemoveAll(q => q >= frac);
             }
             List<double[]> results = new List<double[]>();
             int i = 0;
